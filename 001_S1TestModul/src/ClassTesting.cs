@@ -11,7 +11,7 @@ namespace S1TestModul
 
         public ClassTesting()
         {
-            tableAnswers = new DataTable("");
+            tableAnswers = new DataTable("TableAnswers");
             tableLocation = new DataTable("TableLocation");
             counter = 0;
             CreateTables();
