@@ -331,7 +331,7 @@ namespace drawFigure
             FigureLayer copy = figure.GetSelectedLayer.CopyFigure();
             figure.AddFigure(copy);
             pbMain.Invalidate();
-            AddToLBX();
+            figure.AddToLBX(listBox1, copy.FigureType);
         }
         private void btnFigures_Click(object sender, EventArgs e)
         {
@@ -601,6 +601,8 @@ namespace drawFigure
 
         private void btnInkor_Click(object sender, EventArgs e)
         {
+            this.DialogResult = DialogResult.Cancel;
+            this.Close();
         }
     }
 }
