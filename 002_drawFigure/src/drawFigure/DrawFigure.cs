@@ -20,6 +20,7 @@ namespace drawFigure
         private const String textMarker = "$~string~";
         private List<FigureLayer> layers = new List<FigureLayer>();
         private FigureLayer selectedLayer;
+        private Pen selectedPen = new Pen(Color.Blue) { DashStyle = DashStyle.Dash };
 
         /// <summary>
         /// Every draw call is handed the Graphics that it paints on.
@@ -93,9 +94,7 @@ namespace drawFigure
                 grph.DrawPath(Pens.Black, layer.GrPath);
                 if (layer == selectedLayer)
                 {
-                    Pen pen = new Pen(Color.Blue);
-                    pen.DashStyle = DashStyle.Dash;
-                    grph.DrawRectangle(pen, layer.Border);
+                    grph.DrawRectangle(selectedPen, layer.Border);
                 }
             }
         }
