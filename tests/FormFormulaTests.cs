@@ -122,7 +122,7 @@ namespace Tests
             Select(0);
 
             Drag(30, 20, 50, 50);
-            Assert.StartsWith("Rectangle$loc30#40$", Sketch()[0]);
+            Assert.Equal("Rectangle$loc30#40$endloc80#70$widthheight50#30", Sketch()[0]);
             Drag(79, 50, 99, 50);
             Assert.EndsWith("widthheight69#30", Sketch()[0]);
             Drag(50, 69, 50, 90);

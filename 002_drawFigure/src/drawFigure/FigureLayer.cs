@@ -70,7 +70,7 @@ namespace drawFigure
         #region Get and Set
 
         /// <summary>
-        /// The Width, Height and Location setters refresh the centre, box and string but do not
+        /// The Width, Height, Location and LocationEnd setters refresh the centre, box and string but do not
         /// rebuild the path; call DrawingFigure for that.
         /// </summary>
         public Int32 Width
@@ -93,13 +93,10 @@ namespace drawFigure
             get { return pntLocation; }
             set { pntLocation = value;    SetCenterAndBorder();  }
         }
-        /// <summary>
-        /// Setting LocationEnd refreshes neither the box nor the string.
-        /// </summary>
         public Point LocationEnd
         {
             get { return pntEndLocation; }
-            set {  pntEndLocation = value; }
+            set {  pntEndLocation = value; SetCenterAndBorder(); }
         }
         public Rectangle Border
         {
