@@ -1,7 +1,11 @@
 using System;
+using System.Collections;
 using System.Data;
 using System.Drawing;
 using System.IO;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Security.Cryptography;
 using System.Text;
 using S1TestModul;
 using Xunit;
@@ -12,7 +16,6 @@ namespace Tests
 {
     public class S1TestModulTests
     {
-        // Every "tst" and "xml" in the path is replaced, so the folder name holds neither.
         internal static string NewPath()
         {
             string dir = Path.Combine(Path.GetTempPath(), "q" + Guid.NewGuid().ToString("N"));
@@ -86,6 +89,9 @@ namespace Tests
             new SaveOrReadTest(NewTesting(questionF), path, true);
             Assert.DoesNotContain("Plain question", Encoding.UTF8.GetString(File.ReadAllBytes(path)));
             Assert.False(File.Exists(Path.ChangeExtension(path, "t")));
+            byte[] bytes = File.ReadAllBytes(path);
+            RijndaelManaged zeroKey = new RijndaelManaged { Key = new byte[32], IV = new byte[16], Padding = PaddingMode.None };
+            Assert.DoesNotContain("Plain question", Encoding.UTF8.GetString(zeroKey.CreateDecryptor().TransformFinalBlock(bytes, 0, bytes.Length)));
 
             ClassTesting loaded = new ClassTesting();
             new SaveOrReadTest(loaded, path, false);
@@ -111,6 +117,10 @@ namespace Tests
             Assert.Null(back.GetItemText(5));
             Assert.Equal(new Size(4, 3), back.GetItemImage(7).Size);
             Assert.Null(back.GetItemImage(3));
+
+            MemoryStream other = new MemoryStream();
+            new BinaryFormatter().Serialize(other, new ArrayList { "x" });
+            Assert.Throws<SerializationException>(() => FormulasSetAndGet.Deserializing(other.ToArray()));
         }
     }
 }

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 
 namespace S1TestModul
@@ -25,6 +27,24 @@ namespace S1TestModul
             public CurrentFormulas(Image img)
             {
                 imageCurrent = img;
+            }
+        }
+
+        /// <summary>
+        /// Lets Deserializing make only the types that Serializing writes, so bytes from a test
+        /// file can not make any other type.
+        /// </summary>
+        private class FormulasBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                foreach (Type type in new Type[] { typeof(FormulasSetAndGet), typeof(CurrentFormulas), typeof(Dictionary<int, CurrentFormulas>),
+                    typeof(KeyValuePair<int, CurrentFormulas>), EqualityComparer<int>.Default.GetType(), typeof(Bitmap), typeof(Metafile) })
+                {
+                    if (type.FullName == typeName)
+                        return type;
+                }
+                throw new SerializationException(typeName);
             }
         }
 
@@ -118,6 +138,7 @@ namespace S1TestModul
             stream1.Write(bytes, 0, bytes.Length);
             stream1.Position = 0;
             BinaryFormatter formatter = new BinaryFormatter();
+            formatter.Binder = new FormulasBinder();
             FormulasSetAndGet tests = (FormulasSetAndGet)formatter.Deserialize(stream1);
             stream1.Close();
             return tests;

@@ -13,7 +13,7 @@ namespace S1TestModul
             GetKeyAndIV();
             if (saveOrRead)
             {
-                Encrypt(fileName.Replace("tst", "xml"), testingC.GetAnswersTable);
+                Encrypt(Path.ChangeExtension(fileName, "xml"), testingC.GetAnswersTable);
             }
             else
             {
@@ -35,7 +35,7 @@ namespace S1TestModul
             ICryptoTransform crt = RDKey.CreateEncryptor();//CreateEncryptor
 
             //get The xmlFile include in to the CryptoStream class
-            FileStream fileForCryptingKey = new FileStream(path.Replace("xml", "tst"), FileMode.Create);
+            FileStream fileForCryptingKey = new FileStream(Path.ChangeExtension(path, "tst"), FileMode.Create);
             FileStream fileForWitingToXML = new FileStream(path, FileMode.Open);
 
             //Read The file from The File stream into the Simple array
@@ -97,6 +97,9 @@ namespace S1TestModul
         {
             byte[] key = new byte[32];
             byte[] IV = new byte[16];
+            RNGCryptoServiceProvider rng = new RNGCryptoServiceProvider();
+            rng.GetBytes(key);
+            rng.GetBytes(IV);
             HideKeyAndVector(key, IV);
         }
 
@@ -170,22 +173,32 @@ namespace S1TestModul
             RDKey.IV = IV;
             ICryptoTransform crt = RDKey.CreateDecryptor();
 
-            FileStream fileDeCrypted = new FileStream(path.Replace("tst", "xml"), FileMode.Create);
+            FileStream fileDeCrypted = new FileStream(Path.ChangeExtension(path, "xml"), FileMode.Create);
             FileStream fileCrypted = new FileStream(path, FileMode.Open);
             byte[] sor = new byte[fileCrypted.Length];
             fileCrypted.Read(sor, 0, sor.Length); 
             CryptoStream crStream = new CryptoStream(fileDeCrypted, crt, CryptoStreamMode.Write);
             crStream.Write(sor, 0, sor.Length);
 
-            crStream.Close();
+            try
+            {
+                crStream.Close();
+            }
+            catch
+            {
+                fileCrypted.Close();
+                fileDeCrypted.Close();
+                File.Delete(Path.ChangeExtension(path, "xml"));
+                throw;
+            }
             fileCrypted.Close();
             fileDeCrypted.Close();
 
             DataSet readXml = new DataSet("NewDataSet");
-            readXml.ReadXml(path.Replace("tst", "xml"), XmlReadMode.ReadSchema);//XmlReadMode.ReadSchema
+            readXml.ReadXml(Path.ChangeExtension(path, "xml"), XmlReadMode.ReadSchema);//XmlReadMode.ReadSchema
             if(readXml.Tables.Count!=0)
                 testingC.GetAnswersTable = readXml.Tables[0];
-            File.Delete(path.Replace("tst", "xml"));
+            File.Delete(Path.ChangeExtension(path, "xml"));
         }
     }
 }

@@ -12,7 +12,7 @@ namespace S1TestModul
         {
             if (saveOrRead)
             {
-                Encrypt(fileName.Replace("tst", "xml"), testingC.GetAnswersTable);
+                Encrypt(Path.ChangeExtension(fileName, "xml"), testingC.GetAnswersTable);
             }
             else
             {
@@ -32,7 +32,7 @@ namespace S1TestModul
             ICryptoTransform crt = RDKey.CreateEncryptor();//CreateEncryptor
                        
             //get The xmlFile include in to the CryptoStream class
-            FileStream fileForCryptingKey = new FileStream(path.Replace("xml", "tst"), FileMode.Create);
+            FileStream fileForCryptingKey = new FileStream(Path.ChangeExtension(path, "tst"), FileMode.Create);
             FileStream fileForWitingToXML = new FileStream(path, FileMode.Open);
                        
             //Read The file from The File stream into the Simple array
@@ -99,10 +99,10 @@ namespace S1TestModul
             byte[] newKey = Rsa.Encrypt(key, false);
             byte[] newIV = Rsa.Encrypt(IV, false);
 
-            FileStream fileKey = new FileStream(path.Replace("xml", "t"), FileMode.Create, FileAccess.Write);
+            FileStream fileKey = new FileStream(Path.ChangeExtension(path, "t"), FileMode.Create, FileAccess.Write);
             fileKey.Write(newKey, 0, newKey.Length);
             fileKey.Close();
-            FileStream fileIV = new FileStream(path.Replace("xml", "s"), FileMode.Create, FileAccess.Write);
+            FileStream fileIV = new FileStream(Path.ChangeExtension(path, "s"), FileMode.Create, FileAccess.Write);
             fileIV.Write(newIV, 0, newIV.Length);
             fileIV.Close();
 
@@ -127,29 +127,39 @@ namespace S1TestModul
             byte[] key, IV;
             RSACryptoServiceProvider Rsa = new RSACryptoServiceProvider(1024);
             Rsa.ImportParameters(CreateParam());
-            key = Rsa.Decrypt(File.ReadAllBytes(path.Replace("tst", "t")), false);
-            IV = Rsa.Decrypt(File.ReadAllBytes(path.Replace("tst", "s")), false);
+            key = Rsa.Decrypt(File.ReadAllBytes(Path.ChangeExtension(path, "t")), false);
+            IV = Rsa.Decrypt(File.ReadAllBytes(Path.ChangeExtension(path, "s")), false);
             RDKey.Key = key;
             RDKey.IV = IV;
             
             ICryptoTransform crt = RDKey.CreateDecryptor();
 
-            FileStream fileDeCrypted = new FileStream(path.Replace("tst", "xml"), FileMode.Create);
+            FileStream fileDeCrypted = new FileStream(Path.ChangeExtension(path, "xml"), FileMode.Create);
             FileStream fileCrypted = new FileStream(path, FileMode.Open);
             byte[] sor = new byte[fileCrypted.Length];
             fileCrypted.Read(sor, 0, sor.Length);
             CryptoStream crStream = new CryptoStream(fileDeCrypted, crt, CryptoStreamMode.Write);
             crStream.Write(sor, 0, sor.Length);
 
-            crStream.Close();
+            try
+            {
+                crStream.Close();
+            }
+            catch
+            {
+                fileCrypted.Close();
+                fileDeCrypted.Close();
+                File.Delete(Path.ChangeExtension(path, "xml"));
+                throw;
+            }
             fileCrypted.Close();
             fileDeCrypted.Close();
 
             DataSet readXml = new DataSet("NewDataSet");
-            readXml.ReadXml(path.Replace("tst", "xml"), XmlReadMode.ReadSchema);//XmlReadMode.ReadSchema
+            readXml.ReadXml(Path.ChangeExtension(path, "xml"), XmlReadMode.ReadSchema);//XmlReadMode.ReadSchema
             if (readXml.Tables.Count != 0)
                 testingC.GetAnswersTable = readXml.Tables[0];
-            File.Delete(path.Replace("tst", "xml"));
+            File.Delete(Path.ChangeExtension(path, "xml"));
         }
     }
 }
