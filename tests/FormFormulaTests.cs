@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -136,6 +138,8 @@ namespace Tests
         public void DeleteAndCopyTakeTheSelectedFigure()
         {
             Open(new FormFormula());
+            Click("btnCopy");
+            Assert.Empty(Listed);
             Draw("btnEllipse", 10, 10, 60, 40);
             Draw("btnRectangle", 100, 100, 150, 150);
             Select(0);
@@ -171,6 +175,31 @@ namespace Tests
                     if (bitmap.GetPixel(x, y).GetBrightness() < 0.5f)
                         inked = x;
             Assert.InRange(inked, 150, 300);
+
+            Assert.Equal(Bars(Drawn("bul(aaaa,aaaa)")), Bars(Drawn("bul(aaaa,bb)")));
+            GraphicsPath nested = Drawn("bul((bul((aaaa),(bbbb))),(cc))");
+            // The outer bar starts at 16, and its denominator stays under it.
+            Assert.Equal(16, Bars(nested)[2]);
+            Assert.Equal(16, nested.GetBounds().Left);
+        }
+
+        static GraphicsPath Drawn(string formula)
+        {
+            Formula.Amal.ch = 'A';
+            return new Formula.Chizma(new Formula.Amal(formula, -1, Formula.AmalTuri.amal_Emas, "", false), 50, new Point(0, 30)).grPath;
+        }
+
+        // Where each fraction bar starts and ends: the bars are the only level two-point figures.
+        static float[] Bars(GraphicsPath path)
+        {
+            GraphicsPathIterator figures = new GraphicsPathIterator(path);
+            List<float> bars = new List<float>();
+            int start, end;
+            bool closed;
+            while (figures.NextSubpath(out start, out end, out closed) > 0)
+                if (end == start + 1 && path.PathPoints[start].Y == path.PathPoints[end].Y)
+                    bars.AddRange(new[] { path.PathPoints[start].X, path.PathPoints[end].X });
+            return bars.ToArray();
         }
 
         [Fact]
@@ -187,6 +216,9 @@ namespace Tests
             Find<TextBox>("tbxY").Text = "a";
             Find<TextBox>("tbxX").Text = "b";
             Assert.Equal("bul((a),(b))", Find<TextBox>("tbxFormula").Text);
+            Find<TextBox>("tbxY").Text = "a{";
+            Assert.Equal("bul((a{),(b))", Find<TextBox>("tbxFormula").Text);
+            Find<TextBox>("tbxY").Text = "a";
 
             kind.SelectedIndex = 0;
             Click("btnXQushish");
@@ -254,6 +286,8 @@ namespace Tests
             Assert.Equal("$C,$D", amal.lstAmal[0].namedText);
             Assert.True(amal.lstAmal[1].qavs);
             Assert.Equal("a-b", amal.lstAmal[1].namedText);
+            Formula.Amal.ch = 'A';
+            Assert.Equal("x+1", new Formula.Amal("x+1", -1, Formula.AmalTuri.amal_Emas, "", false).namedText);
         }
 
         [Fact]

@@ -65,7 +65,7 @@ namespace Formula
                 if (s[currentIndex] == ')' || s.Length - 1 == currentIndex)
                 {
                     currentText += s[currentIndex];
-                    namedText += amalNomi;
+                    namedText += s[currentIndex] == ')' ? amalNomi : amalNomi + s[currentIndex];
                     break; //cur каса хужжатнинг охиригача барча амаллар аниқланиб бўлди
                 }
                 currentText += s[currentIndex];

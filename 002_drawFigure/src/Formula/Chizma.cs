@@ -25,7 +25,7 @@ namespace Formula
         }
         /// <summary>
         /// Sums advance widths. Children before ',' count toward asos and children after it toward
-        /// argument, and qiymat returns the total.
+        /// argument, and qiymat returns the total, or for a fraction its gap and wider part.
         /// </summary>
         private void AsosVaArgumentlarni_Hisoblash(Amal amal, float koef, out int qiymat)
         {
@@ -80,7 +80,7 @@ namespace Formula
                 {
                     int katta = XSiljish(text[j], Koef);
                     asoss += !vergul ? katta : 0;
-                    argumentt += !vergul ? katta : 0; //argumentlardagini ham saqlab qolamiz
+                    argumentt += vergul ? katta : 0; //argumentlardagini ham saqlab qolamiz
                     qiymat += katta;
                 }
             }
@@ -90,6 +90,10 @@ namespace Formula
             }
             amal.asos = asoss;
             amal.argument = argumentt;
+            if (amal.turi == AmalTuri.bulish)
+            {
+                qiymat = (int)koef / 4 + Math.Max(asoss, argumentt);
+            }
         }
         /// <summary>
         /// Draws at nowPoint and moves it by ref to the end of the operation, so the parent
@@ -204,15 +208,19 @@ namespace Formula
 
                 // The glyph is raised by koef/4.75 + koef/23 so that characters sit on a common
                 // line. At 64 this is 13.47 + 2.78, giving 16 px.
-                grPath.AddString(ch1, new FontFamily("Arial"), (int)0, (float)koef,
-                    new Point(currentPnt.X, currentPnt.Y - (int)((koef / 4.75) + (koef / 23))), new StringFormat());
+                using (FontFamily family = new FontFamily("Arial"))
+                using (StringFormat format = new StringFormat())
+                    grPath.AddString(ch1, family, (int)0, (float)koef,
+                        new Point(currentPnt.X, currentPnt.Y - (int)((koef / 4.75) + (koef / 23))), format);
         }
         private void FiguraQavsBerish(float koef, bool boshEnd, Point currentPnt)
         {
             string ch1 = "(";
             if(!boshEnd) ch1 = ")";
-            grPath.AddString(ch1, new FontFamily("Arial"), (int)0, (float)koef,
-                new Point(currentPnt.X, currentPnt.Y - (int)((koef / 4.75) + (koef / 23))), new StringFormat());
+            using (FontFamily family = new FontFamily("Arial"))
+            using (StringFormat format = new StringFormat())
+                grPath.AddString(ch1, family, (int)0, (float)koef,
+                    new Point(currentPnt.X, currentPnt.Y - (int)((koef / 4.75) + (koef / 23))), format);
         }
         private void FiguraBoshidagiYozuv(float koef, ref Point currentPnt, AmalTuri turi)
         {
@@ -225,8 +233,10 @@ namespace Formula
 
             for (int i = 0; i != stt.Length; i++)
             {
-                grPath.AddString(stt[i].ToString(), new FontFamily("Arial"), (int)0, (float)koef,
-                     new Point(currentPnt.X, currentPnt.Y - (int)((koef / 4.75) + (koef / 23))), new StringFormat());
+                using (FontFamily family = new FontFamily("Arial"))
+                using (StringFormat format = new StringFormat())
+                    grPath.AddString(stt[i].ToString(), family, (int)0, (float)koef,
+                         new Point(currentPnt.X, currentPnt.Y - (int)((koef / 4.75) + (koef / 23))), format);
                 currentPnt.X += XSiljish(stt[i], koef);
             }
         }

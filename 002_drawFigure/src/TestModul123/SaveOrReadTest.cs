@@ -17,9 +17,7 @@ namespace TestModul123
         {
             if (saveOrRead)
             {
-                // Replace changes every "tst" in the whole path, folders included, not only the
-                // extension.
-                this.Encrypt( fileName.Replace("tst", "xml"), testingC.GetAnswersTable);
+                this.Encrypt( Path.ChangeExtension(fileName, "xml"), testingC.GetAnswersTable);
             }
             else
             {
@@ -41,11 +39,11 @@ namespace TestModul123
             // The encryptor was already made above with the default padding, so this setting does
             // not affect it.
             myRijndael.Padding = System.Security.Cryptography.PaddingMode.PKCS7;
-            FileStream writeClient = new FileStream(path.Replace("xml", "tst"), FileMode.Create);
+            FileStream writeClient = new FileStream(Path.ChangeExtension(path, "tst"), FileMode.Create);
             byte[] xmlstrInByte;
             // The ciphertext goes to a side file first and is read back to be placed after the key
             // block.
-            FileStream writeFile = new FileStream(path.Replace("xml", "tstS"), FileMode.Create);
+            FileStream writeFile = new FileStream(Path.ChangeExtension(path, "tstS"), FileMode.Create);
             FileStream readFile = new FileStream(path, FileMode.Open);
             byte[] tableOfBytes = new byte[readFile.Length];
             readFile.Read(tableOfBytes, 0, tableOfBytes.Length);
@@ -54,7 +52,7 @@ namespace TestModul123
             cryptStream.Close();
             readFile.Close();
             writeFile.Close();
-            FileStream readFileTest = new FileStream(path.Replace("xml", "tstS"), FileMode.Open);
+            FileStream readFileTest = new FileStream(Path.ChangeExtension(path, "tstS"), FileMode.Open);
             xmlstrInByte = new byte[readFileTest.Length];
             readFileTest.Read(xmlstrInByte, 0, xmlstrInByte.Length);
             readFileTest.Close();
@@ -134,27 +132,37 @@ namespace TestModul123
         private void Decrypt(String path, S1TestModul.ClassTesting testingC)
         {
             RijndaelManaged myRijndael = new RijndaelManaged();
-            FileStream toWriteInFile = new FileStream(path.Replace("tst", "xml"), FileMode.Create);
+            FileStream toWriteInFile = new FileStream(Path.ChangeExtension(path, "xml"), FileMode.Create);
             FileStream readFile = new FileStream(path, FileMode.Open);
-            Byte[] toWriteInByte = new byte[readFile.Length];
-            readFile.Read(toWriteInByte, 0, toWriteInByte.Length);
-            byte[] keys = new byte[256];
-            byte[] bWriteToFile = new byte[readFile.Length - 256];
-            Array.Copy(toWriteInByte, keys, keys.Length);
-            Array.Copy(toWriteInByte, 256, bWriteToFile, 0, bWriteToFile.Length);
-            byte[] key;
-            byte[] IV;
-            this.ShowKeyAndV(out key, out IV, path, keys);
-            myRijndael.Key = key;
-            myRijndael.IV = IV;
-            // Must match the PKCS7 padding used when saving, or the final block fails to decrypt.
-            myRijndael.Padding = System.Security.Cryptography.PaddingMode.PKCS7;
-            ICryptoTransform decryptor = myRijndael.CreateDecryptor();
-            CryptoStream cryptStream = new CryptoStream(toWriteInFile, decryptor, CryptoStreamMode.Write);
-            cryptStream.Write(bWriteToFile, 0, bWriteToFile.Length);
-            // Closing the CryptoStream flushes the final block; the XML must be complete before it
-            // is read back.
-            cryptStream.Close();
+            try
+            {
+                Byte[] toWriteInByte = new byte[readFile.Length];
+                readFile.Read(toWriteInByte, 0, toWriteInByte.Length);
+                byte[] keys = new byte[256];
+                byte[] bWriteToFile = new byte[readFile.Length - 256];
+                Array.Copy(toWriteInByte, keys, keys.Length);
+                Array.Copy(toWriteInByte, 256, bWriteToFile, 0, bWriteToFile.Length);
+                byte[] key;
+                byte[] IV;
+                this.ShowKeyAndV(out key, out IV, path, keys);
+                myRijndael.Key = key;
+                myRijndael.IV = IV;
+                // Must match the PKCS7 padding used when saving, or the final block fails to decrypt.
+                myRijndael.Padding = System.Security.Cryptography.PaddingMode.PKCS7;
+                ICryptoTransform decryptor = myRijndael.CreateDecryptor();
+                CryptoStream cryptStream = new CryptoStream(toWriteInFile, decryptor, CryptoStreamMode.Write);
+                cryptStream.Write(bWriteToFile, 0, bWriteToFile.Length);
+                // Closing the CryptoStream flushes the final block; the XML must be complete before it
+                // is read back.
+                cryptStream.Close();
+            }
+            catch
+            {
+                readFile.Close();
+                toWriteInFile.Close();
+                File.Delete(Path.ChangeExtension(path, "xml"));
+                throw;
+            }
             readFile.Close();
             toWriteInFile.Close();
             DataSet dS = new DataSet("NewDataSet");
@@ -162,14 +170,14 @@ namespace TestModul123
             // DTDs are refused and no external resources are resolved while reading the file.
             settings.DtdProcessing = DtdProcessing.Prohibit;
             settings.XmlResolver = null;
-            using (XmlReader reader = XmlReader.Create(path.Replace("tst", "xml"), settings))
+            using (XmlReader reader = XmlReader.Create(Path.ChangeExtension(path, "xml"), settings))
             {
                 dS.ReadXml(reader, XmlReadMode.ReadSchema);
             }
             // An empty DataSet leaves the current answers table in place.
             if (dS.Tables.Count != 0)
                 testingC.GetAnswersTable = dS.Tables[0];
-            File.Delete(path.Replace("tst", "xml"));
+            File.Delete(Path.ChangeExtension(path, "xml"));
 
         }
     }

@@ -15,10 +15,10 @@ namespace TestModuloriginal
         public SaveOrReadTest(S1TestModul.ClassTesting testingC, string fileName, bool saveOrRead)
         {
             // When true, the table is written; when false, the file is read back into testingC.
-            // The plain XML path is the file name with every "tst" replaced by "xml".
+            // The plain XML path is the file name with its extension changed to "xml".
             if (saveOrRead)
             {
-                this.Encrypt(fileName.Replace("tst", "xml"), testingC.GetAnswersTable);
+                this.Encrypt(Path.ChangeExtension(fileName, "xml"), testingC.GetAnswersTable);
             }
             else
             {
@@ -39,13 +39,13 @@ namespace TestModuloriginal
             rijndael.GenerateIV();
             rijndael.GenerateKey();
 
-            // This must run before the .tst is written. The side files are named by replacing
-            // "xml" with "t" and "s".
+            // This must run before the .tst is written. The side files are named by changing the
+            // extension to "t" and "s".
             this.HideKeyAndVector(rijndael.Key, rijndael.IV, path);
 
             ICryptoTransform trans = rijndael.CreateEncryptor();
 
-            FileStream f = new FileStream(path.Replace("xml", "tst"), FileMode.Create);
+            FileStream f = new FileStream(Path.ChangeExtension(path, "tst"), FileMode.Create);
             FileStream key = new FileStream(path, FileMode.Open);
             byte[] r = new byte[key.Length];
             key.Read(r, 0, r.Length);
@@ -103,10 +103,10 @@ namespace TestModuloriginal
             Array.Copy(encKey, reslt, encKey.Length);
             Array.Copy(encIV, 0, reslt, 128, encIV.Length);
 
-            FileStream f = new FileStream(path.Replace("xml", "t"), FileMode.Create, FileAccess.Write);
+            FileStream f = new FileStream(Path.ChangeExtension(path, "t"), FileMode.Create, FileAccess.Write);
             f.Write(encKey, 0, encKey.Length); f.Close();
 
-            FileStream f1 = new FileStream(path.Replace("xml", "s"), FileMode.Create, FileAccess.Write);
+            FileStream f1 = new FileStream(Path.ChangeExtension(path, "s"), FileMode.Create, FileAccess.Write);
             f1.Write(encIV, 0, encIV.Length); f1.Close();
 
             return reslt;
@@ -121,11 +121,11 @@ namespace TestModuloriginal
             RSACryptoServiceProvider rsa = new RSACryptoServiceProvider(1024);
             rsa.ImportParameters(param);
 
-            FileStream f = new FileStream(path.Replace("tst", "t"), FileMode.Open, FileAccess.Read);
+            FileStream f = new FileStream(Path.ChangeExtension(path, "t"), FileMode.Open, FileAccess.Read);
             byte[] encKey = new byte[f.Length];
             f.Read(encKey, 0, encKey.Length); f.Close();
 
-            FileStream f1 = new FileStream(path.Replace("tst", "s"), FileMode.Open, FileAccess.Read);
+            FileStream f1 = new FileStream(Path.ChangeExtension(path, "s"), FileMode.Open, FileAccess.Read);
             byte[] encIV = new byte[f1.Length];
             f1.Read(encIV, 0, encIV.Length); f1.Close();
 
@@ -157,7 +157,7 @@ namespace TestModuloriginal
 
             ICryptoTransform trans = rijndael.CreateDecryptor();
 
-            FileStream f = new FileStream(path.Replace("tst", "xml"), FileMode.Create);
+            FileStream f = new FileStream(Path.ChangeExtension(path, "xml"), FileMode.Create);
             FileStream key1 = new FileStream(path, FileMode.Open);
             byte[] r = new byte[key1.Length];
             key1.Read(r, 0, r.Length);
@@ -167,16 +167,26 @@ namespace TestModuloriginal
             CryptoStream cs = new CryptoStream(f, trans, CryptoStreamMode.Write);
 
             cs.Write(r, 0, r.Length);
-            cs.Close(); key1.Close(); f.Close();
+            try
+            {
+                cs.Close();
+            }
+            catch
+            {
+                key1.Close(); f.Close();
+                File.Delete(Path.ChangeExtension(path, "xml"));
+                throw;
+            }
+            key1.Close(); f.Close();
 
             DataSet ds = new DataSet("NewDataSet");
 
-            ds.ReadXml(path.Replace("tst", "xml"), XmlReadMode.ReadSchema);
+            ds.ReadXml(Path.ChangeExtension(path, "xml"), XmlReadMode.ReadSchema);
             // Only the first table is taken. If the file holds no table, the current answers table
             // stays as it was.
             if (ds.Tables.Count != 0)
                 testingC.GetAnswersTable = ds.Tables[0];
-            File.Delete(path.Replace("tst", "xml"));
+            File.Delete(Path.ChangeExtension(path, "xml"));
         }
     }
 }

@@ -251,7 +251,9 @@ namespace drawFigure
                 case FigureTypes.NotTemplate:
                     break;
                 case FigureTypes.Text:
-                    grPath.AddString(text, new FontFamily("Arial"), 0, 12, pntLocation, new StringFormat());
+                    using (FontFamily family = new FontFamily("Arial"))
+                    using (StringFormat format = new StringFormat())
+                        grPath.AddString(text, family, 0, 12, pntLocation, format);
                     break;
             }
         }

@@ -328,6 +328,7 @@ namespace drawFigure
 
         private void tstripCopy_Click(object sender, EventArgs e)
         {
+            if (figure.GetSelectedLayer == null) return;
             FigureLayer copy = figure.GetSelectedLayer.CopyFigure();
             figure.AddFigure(copy);
             pbMain.Invalidate();
@@ -383,7 +384,7 @@ namespace drawFigure
         private void button2_Click(object sender, EventArgs e)
         {
             // A new DrawFigure replaces every existing layer with those parsed from tbxFormula.
-            figure = new DrawFigure(pbMain.CreateGraphics());
+            figure = new DrawFigure(graphicsMain);
             figure.GenerateLayers(tbxFormula.Text, listBox1);
             pbMain.Invalidate();
         }
@@ -481,6 +482,8 @@ namespace drawFigure
                 e.Graphics.ScaleTransform((float)0.6, 1);
                 e.Graphics.FillPath(Brushes.DarkGray, chizma1.grPath);
                 e.Graphics.DrawPath(p, chizma1.grPath);
+                p.Dispose();
+                chizma1.grPath.Dispose();
             }
         }
 
@@ -507,10 +510,10 @@ namespace drawFigure
             }
             // Expands "{n}" placeholders depth-first: each "{n}" is replaced by the text of the
             // child whose Name is "Node"+n, which is itself expanded recursively. A "{" with no
-            // closing "}" runs the scan past the end of the string.
+            // closing "}" is kept as plain text.
             for (int i = 0; i != s.Length; )
             {
-                if (s[i] == '{')
+                if (s[i] == '{' && s.IndexOf('}', i) > i)
                 {
                     string number = "";
                     while (s[i] != '}')
