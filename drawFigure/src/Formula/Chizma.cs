@@ -210,7 +210,7 @@ namespace Formula
                 // line. At 64 this is 13.47 + 2.78, giving 16 px.
                 using (FontFamily family = new FontFamily("Arial"))
                 using (StringFormat format = new StringFormat())
-                    grPath.AddString(ch1, family, (int)0, (float)koef,
+                    grPath.AddString(ch1, family, (int)FontStyle.Regular, koef,
                         new Point(currentPnt.X, currentPnt.Y - (int)((koef / 4.75) + (koef / 23))), format);
         }
         private void FiguraQavsBerish(float koef, bool boshEnd, Point currentPnt)
@@ -219,7 +219,7 @@ namespace Formula
             if(!boshEnd) ch1 = ")";
             using (FontFamily family = new FontFamily("Arial"))
             using (StringFormat format = new StringFormat())
-                grPath.AddString(ch1, family, (int)0, (float)koef,
+                grPath.AddString(ch1, family, (int)FontStyle.Regular, koef,
                     new Point(currentPnt.X, currentPnt.Y - (int)((koef / 4.75) + (koef / 23))), format);
         }
         private void FiguraBoshidagiYozuv(float koef, ref Point currentPnt, AmalTuri turi)
@@ -235,7 +235,7 @@ namespace Formula
             {
                 using (FontFamily family = new FontFamily("Arial"))
                 using (StringFormat format = new StringFormat())
-                    grPath.AddString(stt[i].ToString(), family, (int)0, (float)koef,
+                    grPath.AddString(stt[i].ToString(), family, (int)FontStyle.Regular, koef,
                          new Point(currentPnt.X, currentPnt.Y - (int)((koef / 4.75) + (koef / 23))), format);
                 currentPnt.X += XSiljish(stt[i], koef);
             }

@@ -253,7 +253,7 @@ namespace drawFigure
                 case FigureTypes.Text:
                     using (FontFamily family = new FontFamily("Arial"))
                     using (StringFormat format = new StringFormat())
-                        grPath.AddString(text, family, 0, 12, pntLocation, format);
+                        grPath.AddString(text, family, (int)FontStyle.Regular, 12, pntLocation, format);
                     break;
             }
         }

@@ -479,7 +479,7 @@ namespace drawFigure
                 Pen p = new Pen(Brushes.Indigo, 1.5f);
                 // The x axis is scaled to 0.6 before filling, so the preview path is drawn
                 // narrower than the layout Chizma computes.
-                e.Graphics.ScaleTransform((float)0.6, 1);
+                e.Graphics.ScaleTransform(0.6f, 1);
                 e.Graphics.FillPath(Brushes.DarkGray, chizma1.grPath);
                 e.Graphics.DrawPath(p, chizma1.grPath);
                 p.Dispose();
