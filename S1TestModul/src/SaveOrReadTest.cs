@@ -105,13 +105,9 @@ namespace S1TestModul
 
         private void HideKeyAndVector(byte[] key, byte[] IV)
         {
-            string s = @"HKEY_LOCAL_MACHINE\Software\TSTR\KEYS\";
-            string key1 = "KeyI";
-            byte[] val1 = (byte[])Registry.GetValue(s, key1, new byte[1] { 0 });
+            byte[] val1 = (byte[])Registry.GetValue(@"HKEY_LOCAL_MACHINE\Software\TSTR\KEYS\", "KeyI", new byte[1] { 0 });
 
-            string s1 = @"HKEY_LOCAL_MACHINE\Software\TSTR\KEYS\";
-            string key2 = "KeyII";
-            byte[] val2 = (byte[])Registry.GetValue(s1, key2, new byte[1] { 0 });
+            byte[] val2 = (byte[])Registry.GetValue(@"HKEY_LOCAL_MACHINE\Software\TSTR\KEYS\", "KeyII", new byte[1] { 0 });
 
             if (val1 == null || val2 == null || val1.Length == 1 || val2.Length == 1)//to set it just one time!!! because IV and key
             {
@@ -133,13 +129,9 @@ namespace S1TestModul
             RSACryptoServiceProvider Rsa = new RSACryptoServiceProvider(1024);
             Rsa.ImportParameters(paramRSA);
 
-            string s = @"HKEY_LOCAL_MACHINE\Software\TSTR\KEYS\";
-            string key1 = "KeyI";
-            byte[] val1 = (byte[])Registry.GetValue(s, key1, new byte[1] { 0 });
+            byte[] val1 = (byte[])Registry.GetValue(@"HKEY_LOCAL_MACHINE\Software\TSTR\KEYS\", "KeyI", new byte[1] { 0 });
 
-            string s1 = @"HKEY_LOCAL_MACHINE\Software\TSTR\KEYS\";
-            string key2 = "KeyII";
-            byte[] val2 = (byte[])Registry.GetValue(s1, key2, new byte[1] { 0 });
+            byte[] val2 = (byte[])Registry.GetValue(@"HKEY_LOCAL_MACHINE\Software\TSTR\KEYS\", "KeyII", new byte[1] { 0 });
 
             if (val1 == null || val2 == null || val1.Length == 1 || val2.Length == 1)
             {
