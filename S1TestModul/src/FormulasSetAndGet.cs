@@ -139,9 +139,9 @@ namespace S1TestModul
             stream1.Position = 0;
             BinaryFormatter formatter = new BinaryFormatter();
             formatter.Binder = new FormulasBinder();
-            FormulasSetAndGet tests = (FormulasSetAndGet)formatter.Deserialize(stream1);
+            FormulasSetAndGet formulas = (FormulasSetAndGet)formatter.Deserialize(stream1);
             stream1.Close();
-            return tests;
+            return formulas;
         }        
     }
 }

@@ -120,11 +120,11 @@ namespace TestModul123
 
             myRsa.ImportParameters(para);
             byte[] keyForDecrypt = new byte[128];
-            byte[] iiForDecrypt = new byte[128];
+            byte[] ivForDecrypt = new byte[128];
             Array.Copy(keys, keyForDecrypt, keyForDecrypt.Length);
-            Array.Copy(keys, 128, iiForDecrypt, 0, iiForDecrypt.Length);
+            Array.Copy(keys, 128, ivForDecrypt, 0, ivForDecrypt.Length);
             key = myRsa.Decrypt(keyForDecrypt, false);
-            IV = myRsa.Decrypt(iiForDecrypt, false);
+            IV = myRsa.Decrypt(ivForDecrypt, false);
         }
         /// <summary>
         /// The file must be at least 256 bytes long, else creating the ciphertext array fails.

@@ -46,15 +46,15 @@ namespace TestModuloriginal
             ICryptoTransform trans = rijndael.CreateEncryptor();
 
             FileStream f = new FileStream(Path.ChangeExtension(path, "tst"), FileMode.Create);
-            FileStream key = new FileStream(path, FileMode.Open);
-            byte[] r = new byte[key.Length];
-            key.Read(r, 0, r.Length);
+            FileStream xmlFile = new FileStream(path, FileMode.Open);
+            byte[] r = new byte[xmlFile.Length];
+            xmlFile.Read(r, 0, r.Length);
            
             // Closing cs before f flushes the final padded block. Closing f first would lose it.
             CryptoStream cs = new CryptoStream(f, trans, CryptoStreamMode.Write);
 
             cs.Write(r, 0, r.Length);
-            cs.Close(); key.Close(); f.Close();
+            cs.Close(); xmlFile.Close(); f.Close();
 
             File.Delete(path);
         }
@@ -158,9 +158,9 @@ namespace TestModuloriginal
             ICryptoTransform trans = rijndael.CreateDecryptor();
 
             FileStream f = new FileStream(Path.ChangeExtension(path, "xml"), FileMode.Create);
-            FileStream key1 = new FileStream(path, FileMode.Open);
-            byte[] r = new byte[key1.Length];
-            key1.Read(r, 0, r.Length);
+            FileStream tstFile = new FileStream(path, FileMode.Open);
+            byte[] r = new byte[tstFile.Length];
+            tstFile.Read(r, 0, r.Length);
 
             // In write mode, padding is stripped when cs closes. A wrong key or IV shows up as a
             // CryptographicException at that point.
@@ -173,11 +173,11 @@ namespace TestModuloriginal
             }
             catch
             {
-                key1.Close(); f.Close();
+                tstFile.Close(); f.Close();
                 File.Delete(Path.ChangeExtension(path, "xml"));
                 throw;
             }
-            key1.Close(); f.Close();
+            tstFile.Close(); f.Close();
 
             DataSet ds = new DataSet("NewDataSet");
 
